@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class wind : MonoBehaviour 
+{
+	void Start () 
+	{
+            
+	}
+	
+	
+	void Update ()
+    {
+        
+	}
+
+    void FixedUpdate()
+    {
+       
+    }
+}
