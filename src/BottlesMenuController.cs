@@ -492,6 +492,16 @@ public class BottlesMenuController : MonoBehaviour
 
 	private void BuyBottles(string prod_id)
 	{
+		InAppStore.PurchaseProduct(prod_id, productId =>
+		{
+			foreach (BottlesButton button in BottlesButton.Instance.Buttons)
+			{
+				if (button.InAppPurchaseId == productId)
+				{
+					AddBottlesToTotalBottlesCount(button.BottlesCount);
+				}
+			}
+		});
 	}
 
 	private static void ShareOnFacebook()

@@ -82,6 +82,7 @@ public class LocationMenuController : MonoBehaviour
 
         GUI.skin = noBordersSkin;
 
+        if (!this.moving && this.currentLocation == 0)
         if (Screen.height <= 520)
         {
             this.startPosition.x = 100f;

@@ -437,7 +437,7 @@ public class MenuScreen : MonoBehaviour
         return deltaY - info.buttonsPadding.height + info.labelTopPadding;
     }
 
-    public void ShowDialog(string label, string message, DialogInfo.DialogButtonsType buttonsType, DialogInfo.DialogEventHandler onYes, DialogInfo.DialogEventHandler onNo, DialogInfo.DialogEventHandler onOk)
+    public void ShowDialog(string label, string message, DialogInfo.DialogButtonsType buttonsType, DialogInfo.DialogEventHandler onYes = null, DialogInfo.DialogEventHandler onNo = null, DialogInfo.DialogEventHandler onOk = null)
     {
         if (IsDialogShown)
         {

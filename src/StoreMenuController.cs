@@ -392,6 +392,10 @@ public class StoreMenuController : MonoBehaviour {
 
         AudioController.ButtonSound(Tools.ScaleRect(bottlesIconRect, false), string.Empty, bottlesIconStyle);
 
+        if (AudioController.ButtonSound(Tools.ScaleRect(getBottlesButtonRect), "Get fuel cells")) {
+            SelectModeSceneController.Instance.SetUiType(SelectModeSceneController.UIType.BottlesMenu);
+        }
+
         if (AudioController.ButtonSound(Tools.ScaleRect(backButtonRect), "Back")) {
             StoreButton.Instance.UncheckAll();
             if (UIController.GameRunning) {
@@ -519,6 +523,7 @@ public class StoreMenuController : MonoBehaviour {
 
 #region in-app purchases
     void BuyBottles(string prod_id) {
+        InAppStore.PurchaseProduct(prod_id, productId => AddBottlesToTotalBottlesCount(UpgradeEverythingBottlesQuantity));
     }
 #endregion
 

@@ -536,10 +536,17 @@ public class UIController : MonoBehaviour
 
     void FacebookShareOnClicked()
     {
+        SocialShare.Login("Facebook", OnFacebookLogin);
     }
 
     void TwitterShareOnClicked()
     {
+        SocialShare.Login("Twitter", OnTwitterLogin);
+    }
+
+    static string ShareMessage
+    {
+        get { return String.Format("I scored {0:N0} points! Can you beat me?", StatsController.Instance.Score); }
     }
 
     #region Facebook
@@ -551,6 +558,7 @@ public class UIController : MonoBehaviour
 
     public static void FacebookShowPostMessageDialog()
     {
+        SocialShare.Post("Facebook", ShareMessage, Instance.OnFacebookMessageSent);
     }
 
     void OnFacebookMessageSent(string url)
@@ -567,6 +575,7 @@ public class UIController : MonoBehaviour
 
     public static void TwitterComposeTweet()
     {
+        SocialShare.Post("Twitter", ShareMessage, url => Instance.OnTwitterMessageSent());
     }
 
     public void OnTwitterMessageSent()

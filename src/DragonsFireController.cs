@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DragonsFireController : MonoBehaviour
+{
+    public void SetRoadHeight(float height)
+    {
+        transform.localPosition = new Vector3(transform.localPosition.x, height, transform.localPosition.z);
+    }
+}

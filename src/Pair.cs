@@ -1,0 +1,6 @@
+namespace DgLib
+{
+    public class Pair<T1, T2>
+    {
+    }
+}
