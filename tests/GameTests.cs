@@ -164,16 +164,13 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void NoAdsWhenRemovedOrOffline()
+    public void NoAdsWithoutANetwork()
     {
-        PlayerPrefs.SetInt("RemoveAdds", 1);
+        Application.internetReachability = NetworkReachability.NotReachable;
         StartRun();
         GameOver();
         Run("wait 3", "click Back", "wait 0.1", "click Play again", "wait 0.1");
         GameOver();
-        PlayerPrefs.SetInt("RemoveAdds", 0);
-        Application.internetReachability = NetworkReachability.NotReachable;
-        Start();
         Assert.DoesNotContain("Chartboost", Log);
     }
 

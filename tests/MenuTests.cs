@@ -54,6 +54,8 @@ public class MenuTests : GameTest
         StartRun(survival: true);
         Assert.Equal(1, Application.loadedLevel);
         Assert.True(GameController.IsSurvival);
+        Assert.Equal("music-survival", AudioController.Instance.gameObject.GetComponents<AudioSource>()[0].clip.name);
+        Assert.Equal("sky-survival", RenderSettings.skybox.name);
     }
 
     [Fact]

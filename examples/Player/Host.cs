@@ -27,6 +27,19 @@ public static class Host
             return true;
         }
         var rest = string.Join(" ", words.Skip(1));
+        try
+        {
+            Command(words, rest);
+        }
+        catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
+        {
+            Console.WriteLine("Bad command: " + line);
+        }
+        return words[0] != "quit";
+    }
+
+    static void Command(string[] words, string rest)
+    {
         switch (words[0])
         {
             case "wait":
@@ -56,12 +69,11 @@ public static class Host
                 }
                 break;
             case "quit":
-                return false;
+                break;
             default:
                 Console.WriteLine("Unknown command: " + words[0]);
                 break;
         }
-        return true;
     }
 
     public static void Frames(int count)

@@ -95,7 +95,10 @@ public static class Scenes
         fonts.optionsMenuSkin = InGameSkin;
     }
 
-    /// <summary>The six menus and the controller that switches them.</summary>
+    /// <summary>
+    /// The six menus and the controller that switches them. The location menu comes before the main
+    /// menu, so that the main menu draws "Loading..." in the frame in which a location starts level 1.
+    /// </summary>
     static void Menus()
     {
         var location = Menu("LocationMenu", "Choose location").gameObject.AddComponent<LocationMenuController>();
