@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Moves a vector from one value to another over time. An abstract motion moves nothing on the
-/// scene: its callers read AbstractVector.
+/// scene: its callers read AbstractVector. A from-to motion eased by the square root is the one
+/// kind of each type that the menus use.
 /// </summary>
 public class Motion : MonoBehaviour
 {
@@ -25,9 +26,6 @@ public class Motion : MonoBehaviour
 
     public event MotionEventHandler OnMotionEnd;
 
-    public MotionType motionType;
-    public BehaviourType behaviourType;
-    public FunctionType functionType;
     public float time;
     public float delay;
     public Vector3 from;
@@ -49,9 +47,6 @@ public class Motion : MonoBehaviour
     public static Motion AddMotion(GameObject target, MotionType motionType, BehaviourType behaviourType, FunctionType functionType, float time, float delay, Vector3 from, Vector3 to, bool loop, bool ignoreTimeScale)
     {
         var motion = target.AddComponent<Motion>();
-        motion.motionType = motionType;
-        motion.behaviourType = behaviourType;
-        motion.functionType = functionType;
         motion.time = time;
         motion.delay = delay;
         motion.from = from;

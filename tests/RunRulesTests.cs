@@ -31,6 +31,8 @@ public class RunRulesTests : GameTest
         Run("wait 1");
         Assert.InRange(Person.Alcohol, 90, 99);
         Assert.True(Shown("fuel-cell"));
+        var bar = UIController.Instance.alcoholBar;
+        Assert.Equal(bar.width * Person.Alcohol / 100, bar.foreground.transform.localScale.x, 2);
         PlaceAhead("Bottle", 2);
         Run("wait 0.1");
         Assert.InRange(Person.Alcohol, 99, 100);
