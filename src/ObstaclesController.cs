@@ -34,9 +34,12 @@ public class ObstaclesController : MonoBehaviour
     public void FillTerrainPart(TerrainPart part, float partLength)
     {
         var partZ = part.transform.position.z;
+        var environment = BuildingsController.Instance.CurrentEnvironment.environmentType;
+        var candidates = HidrancesProperties.Instance.obstacles.Concat(ItemsProperties.Instance.obstacles)
+            .Where(o => o.environmentTypes.Contains(environment)).ToList();
         while (nextZ < partZ + partLength)
         {
-            var prefab = PickObstacle();
+            var prefab = PickObstacle(candidates);
             if (prefab == null)
             {
                 return;
@@ -49,11 +52,18 @@ public class ObstaclesController : MonoBehaviour
                 continue;
             }
             var obstacle = pushed.GetComponent<Obstacle>();
-            var stripes = new List<int> { -1, 0, 1 };
-            obstacle.Stripe = obstacle.Width == Obstacle.ObstacleWidth.OneStripe ? Random.Range(-1, 2) : 0;
             obstacle.Height = 0;
-            stripes.Remove(Mathf.RoundToInt(obstacle.Stripe));
-            obstacle.FreeStripes = obstacle.Width == Obstacle.ObstacleWidth.OneStripe ? stripes : new List<int> { Random.Range(-1, 2) };
+            if (obstacle.Width == Obstacle.ObstacleWidth.OneStripe)
+            {
+                obstacle.Stripe = Random.Range(-1, 2);
+                obstacle.FreeStripes = new List<int> { -1, 0, 1 };
+                obstacle.FreeStripes.Remove(Mathf.RoundToInt(obstacle.Stripe));
+            }
+            else
+            {
+                obstacle.Stripe = 0;
+                obstacle.FreeStripes = new List<int> { Random.Range(-1, 2) };
+            }
             pushed.parent = part.transform;
             obstacle.InitObstacle(null);
             pushed.localPosition = new Vector3(pushed.localPosition.x, pushed.localPosition.y, z - partZ);
@@ -63,11 +73,8 @@ public class ObstaclesController : MonoBehaviour
     /// <summary>
     /// One of the obstacles and items of the current environment, picked by their frequencies.
     /// </summary>
-    Obstacle PickObstacle()
+    static Obstacle PickObstacle(List<Obstacle> candidates)
     {
-        var environment = BuildingsController.Instance.CurrentEnvironment.environmentType;
-        var candidates = HidrancesProperties.Instance.obstacles.Concat(ItemsProperties.Instance.obstacles)
-            .Where(o => o.environmentTypes.Contains(environment)).ToList();
         var pick = Random.Range(0, candidates.Sum(o => o.Frequency));
         foreach (var candidate in candidates)
         {

@@ -90,7 +90,7 @@ namespace UnityEngine
         }
 
         static readonly GUISkin defaultSkin = new GUISkin { name = "default" };
-        static readonly Stack<Rect[]> areas = new Stack<Rect[]>();
+        static readonly Stack<Tuple<Vector2, Rect>> areas = new Stack<Tuple<Vector2, Rect>>();
         static GUISkin currentSkin;
         static List<Control> drawing = new List<Control>();
         static Vector2 offset;
@@ -168,7 +168,7 @@ namespace UnityEngine
 
         static void Enter(Rect shown, Vector2 contentOffset)
         {
-            areas.Push(new[] { new Rect(offset.x, offset.y, 0, 0), clip });
+            areas.Push(Tuple.Create(offset, clip));
             offset = contentOffset;
             clip = clip.Intersect(shown);
         }
@@ -176,8 +176,8 @@ namespace UnityEngine
         static void Leave()
         {
             var area = areas.Pop();
-            offset = new Vector2(area[0].x, area[0].y);
-            clip = area[1];
+            offset = area.Item1;
+            clip = area.Item2;
         }
 
         public static void BeginGroup(Rect position)

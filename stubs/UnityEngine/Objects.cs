@@ -75,7 +75,6 @@ namespace UnityEngine
         public GameObject(string name)
         {
             this.name = name;
-            PlayerLoop.objects.Add(this);
             AddComponent<Transform>();
         }
 
