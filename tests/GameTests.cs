@@ -175,6 +175,20 @@ public class GameTests : GameTest
     }
 
     [Fact]
+    public void OnTheIPhoneTheMenuSignsInAndLoadsTheScoreThatAGameOverReported()
+    {
+        Console.SetIn(new StringReader("click Play\nwait 0.1\ntap 160 200\nwait 0.1\n"));
+        Program.Main(new[] { "--platform", "IPhonePlayer" });
+        Assert.Contains("Authentication successful", Log);
+        GameOver();
+        var score = Stats.Score;
+        Assert.Contains("Reporting score " + score + " on leaderboard com.mazerunner.topscore", Log);
+        var before = Log.Length;
+        Run("wait 3", "click Back", "wait 0.1", "click Main Menu", "wait 0.1");
+        Assert.Contains("load scorescom.mazerunner.topscore: " + score, Log.Substring(before));
+    }
+
+    [Fact]
     public void ATypedSessionKeepsItsPrefsFile()
     {
         var file = Path.GetTempFileName();

@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Starts the game as the player would: registers the scenes, loads level 0 and runs the typed
-/// commands. Options: --prefs FILE (PlayerPrefs read from it and saved to it), --screen WxH.
+/// commands. Options: --prefs FILE (PlayerPrefs read from it and saved to it), --screen WxH,
+/// --platform NAME (a RuntimePlatform name; Android by default).
 /// </summary>
 public static class Program
 {
@@ -19,6 +20,10 @@ public static class Program
             {
                 var size = args[i + 1].Split('x');
                 Screen.SetResolution(int.Parse(size[0]), int.Parse(size[1]), true);
+            }
+            else if (args[i] == "--platform")
+            {
+                Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), args[i + 1]);
             }
         }
         Scenes.Register();
