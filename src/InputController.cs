@@ -153,7 +153,11 @@ public class InputController : MonoBehaviour
 		var removeTouches = new List<InputTouch>();
 		foreach (var touch in Touches)
 		{
-			if (!touch.IsTouchExists || touch.touch.phase == TouchPhase.Moved || touch.touch.phase == TouchPhase.Ended)
+			if (!touch.IsTouchExists)
+			{
+				removeTouches.Add(touch);
+			}
+			else if (touch.touch.phase == TouchPhase.Moved || touch.touch.phase == TouchPhase.Ended)
 			{
 				if (EvaluateTouch(touch))
 				{

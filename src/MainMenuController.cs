@@ -211,7 +211,7 @@ public class MainMenuController : MonoBehaviour {
             else {
                 s.fontSize = 35;
             }
-            GUI.Label(Tools.ScaledRect(0, 0, 200, 50, true, true), "Loading...", test);
+            GUI.Label(Tools.ScaledRect(0, 0, 200, 50, true, true), "Loading...", s);
             
         }
     }

@@ -253,7 +253,7 @@ public class MenuScreen : MonoBehaviour
     {
         GUI.skin = skin;
         GUIStyle rightStyle = new GUIStyle {
-            font = fontLeft,
+            font = fontRight,
             alignment = TextAnchor.MiddleRight,
             normal = {
                 textColor = new Color(1f, 1f, 1f)

@@ -223,7 +223,7 @@ public class StoreMenuController : MonoBehaviour {
             customGUIStyle.padding.top = 2;
             if (AudioController.ButtonSound(Tools.ScaledRect(info.buyButtonRect.x, info.buyButtonRect.y + padding, info.buyButtonRect.width, info.buyButtonRect.height), string.Empty, customGUIStyle)) {
                 Debug.Log("Buy button '" + Name + "' clicked");
-                if (OnBuyButtonClicked != null) OnBuyButtonClicked(this);
+                if (!IsBought && OnBuyButtonClicked != null) OnBuyButtonClicked(this);
             }
 
             GUIStyle normalButtonStyle = new GUIStyle();

@@ -130,10 +130,10 @@ public class UIController : MonoBehaviour
 
     void SetMenuVisibility(UIType type , bool v)
     {
-        var gameObject = GetMenu(type).gameObject;
-        if (gameObject != null)
+        var menu = GetMenu(type);
+        if (menu != null)
         {
-            gameObject.SetActiveRecursively(v);
+            menu.gameObject.SetActiveRecursively(v);
         }
     }
 

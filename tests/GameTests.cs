@@ -44,6 +44,9 @@ public class GameTests : GameTest
         Assert.Equal(-Person.stripeWidth, Person.transform.position.x);
         Run("swipe right", "swipe right");
         Assert.Equal(Person.stripeWidth, Person.transform.position.x);
+        Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(300, 100) } };
+        Host.Frames(6);
+        Assert.Equal(Person.stripeWidth, Person.transform.position.x);
         Assert.False(PersonController.stopped);
         Assert.InRange(Person.transform.position.z, 30, 45);
         Assert.Equal(Stats.Distance, Stats.Score);

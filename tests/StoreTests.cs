@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -30,12 +31,16 @@ public class StoreTests : GameTest
     [Fact]
     public void BuyingALifePackSelectsItAndATapSelectsABoughtOne()
     {
-        OpenStore(30000);
-        Run("swipe up", "click Buy 5");
-        Assert.Equal(5000, PlayerPrefs.GetInt("TotalBottles"));
+        OpenStore(55000);
+        Run("swipe up");
+        var buy = GUI.drawn.Where(c => c.text == "Buy").ElementAt(4).rect;
+        Run("click Buy 5");
+        Assert.Equal(30000, PlayerPrefs.GetInt("TotalBottles"));
         Assert.Equal(1, PlayerPrefs.GetInt("HoverBoardIsBought"));
         Assert.Equal(PersonController.PlayerVehicle.HoverBoard, PersonController.Vehicle);
         Assert.Contains("Achievement reported: in.ellavel.gangnamrun.unlockhoverboard", Log);
+        Run("wait 0.1", "tap " + (buy.x + buy.width / 2) + " " + (buy.y + buy.height / 2));
+        Assert.Equal(30000, PlayerPrefs.GetInt("TotalBottles"));
         Run("click icon-dragon");
         Assert.Equal(PersonController.PlayerVehicle.TheFatDragon, PersonController.Vehicle);
     }
