@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class GameController : MonoBehaviour
 {
-    private static int levelMaintain = 0;
+    private static int gameOversSinceInterstitial = 0;
     public enum GameMode
     {
         Survival = 1,
@@ -182,11 +182,11 @@ public class GameController : MonoBehaviour
 			break;
 		}
 
-		Dictionary<string, string> segmentata = new Dictionary<string, string>();
-		segmentata.Add("GameMode", Mode == GameMode.Normal ? "Normal" : "Survival");
-		segmentata.Add("IsTutorial",IsTutorial ? "Yes" : "No");
-		segmentata.Add("PersonView", PersonController.PersonView == PersonController.ViewType.FirstPerson ? "FirstPerson" : "ThirdPerson");
-		segmentata.Add("Vehicle", vehicle);
+		Dictionary<string, string> segmentation = new Dictionary<string, string>();
+		segmentation.Add("GameMode", Mode == GameMode.Normal ? "Normal" : "Survival");
+		segmentation.Add("IsTutorial",IsTutorial ? "Yes" : "No");
+		segmentation.Add("PersonView", PersonController.PersonView == PersonController.ViewType.FirstPerson ? "FirstPerson" : "ThirdPerson");
+		segmentation.Add("Vehicle", vehicle);
     }
 	
 	public static Camera ActiveCamera
@@ -235,10 +235,10 @@ public class GameController : MonoBehaviour
         ChangeCharacterOnScene(person, fromWormhole, person);
     }
 
-    public void ChangeCharacterOnScene(GameObject stringPerson, bool fromWormhole, GameObject character = null)
+    public void ChangeCharacterOnScene(GameObject person, bool fromWormhole, GameObject character = null)
     {
         if (fromWormhole)
-            saveCharacterString = stringPerson; // for wormhole
+            saveCharacterString = person; // for wormhole
         else
         {
             savePersonCameraPosition = PersonController.Instance.personCamera.transform.localPosition;
@@ -249,7 +249,7 @@ public class GameController : MonoBehaviour
 
 
         if (character == null)
-            currentCharacter = Instantiate(stringPerson, stringPerson.transform.position, stringPerson.transform.rotation) as GameObject;
+            currentCharacter = Instantiate(person, person.transform.position, person.transform.rotation) as GameObject;
         else
             currentCharacter = Instantiate(character, character.transform.position, character.transform.rotation) as GameObject;
 
@@ -325,13 +325,13 @@ public class GameController : MonoBehaviour
 
             if (PlayerPrefs.GetInt("RemoveAdds") != 1 && Application.internetReachability != NetworkReachability.NotReachable)
             {
-                levelMaintain++;
+                gameOversSinceInterstitial++;
 
             }
-			if(levelMaintain == 2)
+			if(gameOversSinceInterstitial == 2)
 			{
                 ChartboostAndroid.showInterstitial ("default");
-				levelMaintain = 0;
+				gameOversSinceInterstitial = 0;
 			}
 		}
 	}

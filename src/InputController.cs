@@ -251,17 +251,17 @@ public class InputController : MonoBehaviour
 			shake = Input.acceleration.x;
 		}
 		
-		float b = shake*90;
+		float tiltAngle = shake*90;
 
-		if (b > TiltMax)
+		if (tiltAngle > TiltMax)
 		{
-			b = TiltMax;
+			tiltAngle = TiltMax;
 		}
-		if (b < -TiltMax)
+		if (tiltAngle < -TiltMax)
 		{
-			b = -TiltMax;
+			tiltAngle = -TiltMax;
 		}
-		AddTilt(b/TiltMax);
+		AddTilt(tiltAngle/TiltMax);
 	}
 	
 	private void SetNewInput(InputType inputType)

@@ -21,14 +21,14 @@ public class LocationMenuController : MonoBehaviour
 
     public Texture2D buttonBackground;
 
-	Vector2 stPos = new Vector2();
+	Vector2 initialPosition = new Vector2();
 
 
     private void Start()
     {
         this.currentLocation = 0;
         this.moving = false;
-		stPos = startPosition;
+		initialPosition = startPosition;
         this.GetComponent<MenuScreen>().OnNonScrollViewGUI += new MenuScreen.MenuScreenEventHandler(this.DisplayLocations);
     }
 
@@ -187,7 +187,7 @@ public class LocationMenuController : MonoBehaviour
         {
             return;
         }
-        float destX = stPos.x + (this.locationsSize.x + this.locationsPadding.x + this.locationsPadding.width) * (this.currentLocation + (next ? 1 : -1)) * -1;
+        float destX = initialPosition.x + (this.locationsSize.x + this.locationsPadding.x + this.locationsPadding.width) * (this.currentLocation + (next ? 1 : -1)) * -1;
         this.movingMotion = new MotionsCollection();
         this.movingMotion.AddMotion(Motion.AddMotion(base.gameObject, Motion.MotionType.Abstract, Motion.BehaviourType.FromTo, Motion.FunctionType.SquareRoot, LocationMenuController.LocationsListMovingTime, 0f, new Vector3(startPosition.x, 0f, 0f), new Vector3(destX, 0f, 0f), false, true));
         this.moving = true;

@@ -190,28 +190,28 @@ public class MainMenuController : MonoBehaviour {
         }
         else
         {
-            GUIStyle s = new GUIStyle();
-            s.alignment = TextAnchor.MiddleCenter;
-            s.normal.textColor = new Color(0f,0f,0f);
+            GUIStyle loadingStyle = new GUIStyle();
+            loadingStyle.alignment = TextAnchor.MiddleCenter;
+            loadingStyle.normal.textColor = new Color(0f,0f,0f);
            
             if (Screen.height <= 520)
             {
-                s.fontSize = 35;
+                loadingStyle.fontSize = 35;
               
             }
             else if (Screen.height <= 1200)
             {
-                s.fontSize = 35;
+                loadingStyle.fontSize = 35;
             }
 
             else if (Screen.height >= 2000)
             {
-                s.fontSize = 70;
+                loadingStyle.fontSize = 70;
             }
             else {
-                s.fontSize = 35;
+                loadingStyle.fontSize = 35;
             }
-            GUI.Label(Tools.ScaledRect(0, 0, 200, 50, true, true), "Loading...", s);
+            GUI.Label(Tools.ScaledRect(0, 0, 200, 50, true, true), "Loading...", loadingStyle);
             
         }
     }
@@ -243,9 +243,9 @@ public class MainMenuController : MonoBehaviour {
     }
     private static void Loadleaderboard()
     {
-        Social.LoadScores(LeaderboardID, (IScore[] success) => {
+        Social.LoadScores(LeaderboardID, (IScore[] scores) => {
 
-            ProcessLoadedScores(success);
+            ProcessLoadedScores(scores);
 
         });
     }

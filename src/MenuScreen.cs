@@ -425,13 +425,13 @@ public class MenuScreen : MonoBehaviour
 
         GUI.Label(Tools.ScaleRect(info.labelRect), label, labelStyle);
         float deltaY = info.labelBottomPadding;
-        foreach (var list in buttons)
+        foreach (var button in buttons)
         {
-            list.DisplayButton(deltaY, handleTap);
+            button.DisplayButton(deltaY, handleTap);
             deltaY += info.buttonsPadding.height;
-            if (list.IsChecked)
+            if (button.IsChecked)
             {
-                deltaY += list.CheckedInfo.backgroundRect.height - list.Info.backgroundRect.height;
+                deltaY += button.CheckedInfo.backgroundRect.height - button.Info.backgroundRect.height;
             }
         }
         return deltaY - info.buttonsPadding.height + info.labelTopPadding;

@@ -231,10 +231,10 @@ public class Obstacle : MonoBehaviour
                 break;
             case ObstacleType.DragonsFire:
             {
-                var con1 = GetComponent<DragonsFireController>();
-                if (con1 == null)
+                var dragonsFire = GetComponent<DragonsFireController>();
+                if (dragonsFire == null)
                     return;
-                con1.SetRoadHeight(BuildingsController.IsMountains ? 2.35f : 0.5f);
+                dragonsFire.SetRoadHeight(BuildingsController.IsMountains ? 2.35f : 0.5f);
             }
                 break;
             case ObstacleType.DragonRight:

@@ -62,12 +62,12 @@ public class SelectModeSceneController : MonoBehaviour
     /// Sets visibility of related UI to UIType
     /// </summary>
     /// <param name="type">UIType</param>
-    /// <param name="v">True is visible</param>
-    private void SetMenuVisibility(UIType type, bool v)
+    /// <param name="visible">True is visible</param>
+    private void SetMenuVisibility(UIType type, bool visible)
     {
         var go = GetMenu(type).gameObject;
         if (go != null)
-            go.SetActiveRecursively(v);
+            go.SetActiveRecursively(visible);
     }
 
     #endregion

@@ -24,7 +24,7 @@ public class StatsMenuController : MonoBehaviour {
 
     }
 
-    int f;
+    int headerFontSize;
 
     void OnGUI() {
         GUI.skin = menuSkin;
@@ -34,23 +34,23 @@ public class StatsMenuController : MonoBehaviour {
         if (Screen.height <= 520) {
             GUI.skin.button.fontSize = 25;
             GUI.skin.label.fontSize = 25;
-            f = 25;
+            headerFontSize = 25;
         } else if (Screen.height <= 1200) {
-            f = 25;
+            headerFontSize = 25;
             GUI.skin.button.fontSize = 25;
             GUI.skin.label.fontSize = 25;
         } else if (Screen.height >= 2000) {
-            f = 50;
+            headerFontSize = 50;
             GUI.skin.button.fontSize = 50;
             GUI.skin.label.fontSize = 50;
         } else {
-            f = 25;
+            headerFontSize = 25;
             GUI.skin.button.fontSize = 25;
             GUI.skin.label.fontSize = 25;
         }
         GUIStyle customGUIStyle = new GUIStyle() {
             font = menuSkin.font,
-            fontSize = f,
+            fontSize = headerFontSize,
             alignment = TextAnchor.MiddleCenter,
             normal =
                 {

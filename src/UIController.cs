@@ -128,12 +128,12 @@ public class UIController : MonoBehaviour
     }
 
 
-    void SetMenuVisibility(UIType type , bool v)
+    void SetMenuVisibility(UIType type , bool visible)
     {
         var menu = GetMenu(type);
         if (menu != null)
         {
-            menu.gameObject.SetActiveRecursively(v);
+            menu.gameObject.SetActiveRecursively(visible);
         }
     }
 
@@ -283,27 +283,27 @@ public class UIController : MonoBehaviour
         middleTextStyle.alignment = TextAnchor.MiddleCenter;
         middleTextStyle.normal.textColor = Color.white;
         GUI.Label(Tools.ScaleRect(deathScreenTextRect), "You can do much better!", middleTextStyle);
-        GUIStyle leftTextStyle1 = new GUIStyle();
-        leftTextStyle1.font = deathScreenScoreFont;
+        GUIStyle scoreTextStyle = new GUIStyle();
+        scoreTextStyle.font = deathScreenScoreFont;
         if (Screen.height <= 520)
         {
-            leftTextStyle1.fontSize = 25;
+            scoreTextStyle.fontSize = 25;
         }
         else if (Screen.height <= 1200)
         {
-            leftTextStyle1.fontSize = 25;
+            scoreTextStyle.fontSize = 25;
         }
         else if (Screen.height >= 2000)
         {
-            leftTextStyle1.fontSize = 50;
+            scoreTextStyle.fontSize = 50;
         }
         else
         {
-            leftTextStyle1.fontSize = 25;
+            scoreTextStyle.fontSize = 25;
         }
-        leftTextStyle1.alignment = TextAnchor.MiddleCenter;
-        leftTextStyle1.normal.textColor = Color.white;
-        GUI.Label(Tools.ScaleRect(deathScreenScoreRect), String.Format("{0:N0}", StatsController.Instance.Score), leftTextStyle1);
+        scoreTextStyle.alignment = TextAnchor.MiddleCenter;
+        scoreTextStyle.normal.textColor = Color.white;
+        GUI.Label(Tools.ScaleRect(deathScreenScoreRect), String.Format("{0:N0}", StatsController.Instance.Score), scoreTextStyle);
         GUIStyle leftTextStyle = new GUIStyle();
         leftTextStyle.font = menuSkin.font;
         if (Screen.height <= 520)
