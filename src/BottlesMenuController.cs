@@ -180,7 +180,7 @@ public class BottlesMenuController : MonoBehaviour
 		public override void DisplayButton(float padding, bool handleTap)
 		{
 			GUI.skin = MenuSkin;
-			BottlesButtonInfo currentInfo = IsChecked ? (BottlesButtonInfo)Info : (BottlesButtonInfo)Info;
+			BottlesButtonInfo currentInfo = (BottlesButtonInfo)Info;
 
 			// A copy of the options skin's button style, so the font and top padding set here
 			// leave the shared skin unchanged.

@@ -252,7 +252,7 @@ public class StoreMenuController : MonoBehaviour {
             GUIStyle textBottlesStyle = new GUIStyle();
             textBottlesStyle.font = InGameSkin.font;
             textBottlesStyle.alignment = TextAnchor.MiddleRight;
-            textBottlesStyle.normal.textColor = IsBought ? new Color(1, 1, 1) : new Color(1, 1, 1);
+            textBottlesStyle.normal.textColor = new Color(1, 1, 1);
             string labelText = !IsBought ? BottlesCount.ToString("N0") : (IsSelected ? "Active" : "Bought");
             GUI.Label(Tools.ScaledRect(info.bottlesRect.x, info.bottlesRect.y + padding, info.bottlesRect.width, info.bottlesRect.height), labelText, textBottlesStyle);
 

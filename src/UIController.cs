@@ -426,7 +426,7 @@ public class UIController : MonoBehaviour
         var pressedButton = new GUIStyle(GUI.skin.button) { active = { textColor = handleTap ? new Color(0.2f, 0, 0) : Color.white } };
 
         float counter = 0.0f;
-        if (AudioController.ButtonSound(Tools.ScaledRect(pauseButtonsPos.x, pauseButtonsPos.y + counter, buttonsSize.x, buttonsSize.y), handleTap ? "Resume" : "Resume" , pressedButton) && handleTap)
+        if (AudioController.ButtonSound(Tools.ScaledRect(pauseButtonsPos.x, pauseButtonsPos.y + counter, buttonsSize.x, buttonsSize.y), "Resume", pressedButton) && handleTap)
         {
             GameController.Resume();
         }
