@@ -184,10 +184,9 @@ public class BottlesMenuController : MonoBehaviour
 
 			// A copy of the options skin's button style, so the font and top padding set here
 			// leave the shared skin unchanged.
-			var newStyle = new GUIStyle(OptionsSkin.button);
-			newStyle.font = ButtonNameFont;
-			newStyle.padding.top = 2;
-			GUIStyle buyButtonStyle = newStyle;
+			var buyButtonStyle = new GUIStyle(OptionsSkin.button);
+			buyButtonStyle.font = ButtonNameFont;
+			buyButtonStyle.padding.top = 2;
 			// It is drawn before the row background, so inside its rect IMGUI lets this control
 			// take the tap first.
 			if (GUI.Button(Tools.ScaledRect(currentInfo.buyButtonRect.x, currentInfo.buyButtonRect.y + padding, currentInfo.buyButtonRect.width, currentInfo.buyButtonRect.height), "Buy", buyButtonStyle))
@@ -195,9 +194,8 @@ public class BottlesMenuController : MonoBehaviour
 				Debug.Log("Buy button '" + Name + "' clicked");
 			}
 
-			newStyle = new GUIStyle();
-			newStyle.normal.background = ButtonBackground;
-			GUIStyle backgroundStyle = newStyle;
+			var backgroundStyle = new GUIStyle();
+			backgroundStyle.normal.background = ButtonBackground;
 			// A tap anywhere else on the row checks this row and raises BottlesButtonClicked, but
 			// only when handleTap is true; with it false, the row is drawn and ignores taps.
 			if (AudioController.ButtonSound(Tools.ScaledRect(currentInfo.backgroundRect.x, currentInfo.backgroundRect.y + padding, currentInfo.backgroundRect.width, currentInfo.backgroundRect.height, true), string.Empty, backgroundStyle))
@@ -217,9 +215,8 @@ public class BottlesMenuController : MonoBehaviour
 			// shifted.
 			if (Icon != null)
 			{
-				newStyle = new GUIStyle();
-				newStyle.normal.background = Icon;
-				GUIStyle iconStyle = newStyle;
+				var iconStyle = new GUIStyle();
+				iconStyle.normal.background = Icon;
 				AudioController.ButtonSound(Tools.ScaledRect(currentInfo.iconRect.x, currentInfo.iconRect.y + padding, currentInfo.iconRect.width, currentInfo.iconRect.height), string.Empty, iconStyle);
 			}
 
@@ -243,31 +240,28 @@ public class BottlesMenuController : MonoBehaviour
 				fontSize = 30;
 			}
 
-			newStyle = new GUIStyle();
-			newStyle.font = ButtonNameFont;
-			newStyle.fontSize = fontSize;
-			newStyle.alignment = TextAnchor.MiddleLeft;
-			newStyle.normal.textColor = new Color(1, 1, 1);
-			GUIStyle nameStyle = newStyle;
+			var nameStyle = new GUIStyle();
+			nameStyle.font = ButtonNameFont;
+			nameStyle.fontSize = fontSize;
+			nameStyle.alignment = TextAnchor.MiddleLeft;
+			nameStyle.normal.textColor = new Color(1, 1, 1);
 			// With an icon, the name moves right by iconPadding.width plus iconRect.width before
 			// scaling; e.g. nameRect.x 20, padding 10 and icon 60 give 90.
 			GUI.Label(Tools.ScaledRect(currentInfo.nameRect.x + (Icon != null ? currentInfo.iconPadding.width + currentInfo.iconRect.width : 0), currentInfo.nameRect.y + padding, currentInfo.nameRect.width, currentInfo.nameRect.height), Name, nameStyle);
 
-			newStyle = new GUIStyle();
-			newStyle.font = InGameSkin.font;
-			newStyle.alignment = TextAnchor.MiddleRight;
+			var bottlesStyle = new GUIStyle();
+			bottlesStyle.font = InGameSkin.font;
+			bottlesStyle.alignment = TextAnchor.MiddleRight;
 			// A bought row shows its count in a dark blue-green instead of white.
-			newStyle.normal.textColor = !IsBought ? new Color(1, 1, 1) : new Color(0.04f, 0.25f, 0.25f);
-			GUIStyle bottlesStyle = newStyle;
+			bottlesStyle.normal.textColor = !IsBought ? new Color(1, 1, 1) : new Color(0.04f, 0.25f, 0.25f);
 			// N0 prints the count with no decimals and the current culture's group separator, e.g.
 			// 45000 as 45,000 under an English culture.
 			GUI.Label(Tools.ScaledRect(currentInfo.bottlesRect.x, currentInfo.bottlesRect.y + padding, currentInfo.bottlesRect.width, currentInfo.bottlesRect.height), string.Format("{0:N0}", BottlesCount), bottlesStyle);
 
-			newStyle = new GUIStyle();
-			newStyle.font = currentInfo.priceFont;
-			newStyle.alignment = TextAnchor.MiddleRight;
-			newStyle.normal.textColor = new Color(1, 1, 1);
-			GUIStyle priceStyle = newStyle;
+			var priceStyle = new GUIStyle();
+			priceStyle.font = currentInfo.priceFont;
+			priceStyle.alignment = TextAnchor.MiddleRight;
+			priceStyle.normal.textColor = new Color(1, 1, 1);
 			// Two decimals after a literal dollar sign, e.g. 4.99 shows as $4.99; social rows show
 			// $0.00 because their Price stays 0.
 			GUI.Label(Tools.ScaledRect(currentInfo.priceRect.x, currentInfo.priceRect.y + padding, currentInfo.priceRect.width, currentInfo.priceRect.height), string.Format("${0:0.00}", Price), priceStyle);

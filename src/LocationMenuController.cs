@@ -50,8 +50,7 @@ public class LocationMenuController : MonoBehaviour
 
     private static bool GetLocked(int index)
     {
-		int i = index;
-		switch(i){
+		switch(index){
 		case 1:
             return (PlayerPrefs.GetInt("SurvivalModeIsBought", 0) == 0);
 		}
@@ -110,7 +109,7 @@ public class LocationMenuController : MonoBehaviour
         }
         for (int i = 0; i != this.locationsTextures.Count; i++)
         {
-            Rect rect = Tools.ScaledRect(startPosition.x + (i + 1) * locationsPadding.x + i * locationsPadding.width + i * locationsSize.x, startPosition.y + (i + 1) * locationsPadding.y, (float)locationsSize.x, locationsSize.y, false, false, true);
+            Rect rect = Tools.ScaledRect(startPosition.x + (i + 1) * locationsPadding.x + i * locationsPadding.width + i * locationsSize.x, startPosition.y + (i + 1) * locationsPadding.y, locationsSize.x, locationsSize.y, false, false, true);
             GUI.BeginGroup(rect);
 			if (GUI.Button(new Rect(0f, 0f,rect.width,rect.height), this.locationsTextures[i]))
 			{

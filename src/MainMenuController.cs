@@ -4,7 +4,6 @@ using GooglePlayGames;
 using GooglePlayGames.BasicApi;
 using UnityEngine.SocialPlatforms;
 using GooglePlayGames.BasicApi.Multiplayer;
-using System.Collections.Generic;
 
 public class MainMenuController : MonoBehaviour {
 
@@ -42,8 +41,7 @@ public class MainMenuController : MonoBehaviour {
 		{
 			authenticationUser();
 		}
-        Vector3 vector = new Vector3(0.5f, 0.84f, 0.5f);
-		MenuScreen.CreateGuiTexture("PresentsTexture", base.transform, vector, this.presentsTexture, new Rect?(Tools.ScaledRect(-this.presentsTextureWidth / 2f, -this.presentsTextureWidth * (float)this.presentsTexture.height / (float)this.presentsTexture.width / 2f, this.presentsTextureWidth, this.presentsTextureWidth * (float)this.presentsTexture.height / (float)this.presentsTexture.width, false, false, true))).transform.localScale = new Vector3(0f, 0f, 1f);
+		MenuScreen.CreateGuiTexture("PresentsTexture", base.transform, new Vector3(0.5f, 0.84f, 0.5f), this.presentsTexture, Tools.ScaledRect(-this.presentsTextureWidth / 2f, -this.presentsTextureWidth * this.presentsTexture.height / this.presentsTexture.width / 2f, this.presentsTextureWidth, this.presentsTextureWidth * this.presentsTexture.height / this.presentsTexture.width, false, false, true)).transform.localScale = new Vector3(0f, 0f, 1f);
         
 	}
 
@@ -177,16 +175,13 @@ public class MainMenuController : MonoBehaviour {
         {
          
          
-			float newYPosLocal = 30;
-
-            if (AudioController.ButtonSound(Tools.ScaledRect(this.buttonsPos.x, buttonsPos.y + newYPosLocal, Mathf.RoundToInt(this.buttonsSize.x), Mathf.RoundToInt(this.buttonsSize.y), true, false), "Play"))
+            if (AudioController.ButtonSound(Tools.ScaledRect(this.buttonsPos.x, buttonsPos.y + 30, Mathf.RoundToInt(this.buttonsSize.x), Mathf.RoundToInt(this.buttonsSize.y), true, false), "Play"))
             {
 		
 				SelectModeSceneController.Instance.SetUiType(SelectModeSceneController.UIType.LocationMenu);
             }
 
 
-			newYPosLocal = newYPosLocal + 210;
         }
         else
         {

@@ -42,14 +42,13 @@ public abstract class MenuListButton
 
     public void SetChecked(MenuListButton button)
     {
-        bool flag = button.IsChecked;
         if (button.IsBought)
         {
             button.IsChecked = false;
         }
         else
         {
-            button.IsChecked = !flag;
+            button.IsChecked = !button.IsChecked;
         }
     }
 
@@ -60,17 +59,17 @@ public abstract class MenuListButton
 
     private MenuListButton GetButtonById(string id)
     {
-        return Enumerable.First<MenuListButton>(Enumerable.Where<MenuListButton>(this.Buttons, (button => button.Id == id)));
+        return this.Buttons.Where(button => button.Id == id).First();
     }
 
     public List<MenuListButton> GetButtonsById(List<string> ids)
     {
-        return Enumerable.ToList<MenuListButton>(Enumerable.Select<string, MenuListButton>(ids, (id => GetButtonById(id))));
+        return ids.Select(id => GetButtonById(id)).ToList();
     }
 
     public List<MenuListButton> GetNonBoughtButtonsById(List<string> ids)
     {
-        return Enumerable.ToList<MenuListButton>(Enumerable.Where<MenuListButton>(this.GetButtonsById(ids), (button => !button.IsBought)));
+        return this.GetButtonsById(ids).Where(button => !button.IsBought).ToList();
     }
 
     [Serializable]

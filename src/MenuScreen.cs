@@ -209,7 +209,7 @@ public class MenuScreen : MonoBehaviour
         {
             cloud.pos = cloud.startingPos;
             cloud.guiTexture = CreateGuiTexture("Cloud", transform, Vector3.zero, cloud.image);
-            cloud.guiTexture.transform.localScale = new Vector3(cloud.image.width * cloudsSize, cloud.image.height * cloudsSize / ((float)Screen.height / (float)Screen.width), 1);
+            cloud.guiTexture.transform.localScale = new Vector3(cloud.image.width * cloudsSize, cloud.image.height * cloudsSize / ((float)Screen.height / Screen.width), 1);
         }
 
         ResetCloudsDeltaTime();

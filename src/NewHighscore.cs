@@ -66,14 +66,14 @@ public class NewHighscore : MonoBehaviour
 	        {
 				if (Time.time <= startTime + flyTime)
 				{
-					currentX = Mathf.Lerp(startX,messageX, (float)(Time.time - startTime) / (float)flyTime);
-					currentAlpha = Mathf.Lerp(-2.0f,1.0f, (float)(Time.time - startTime) / (float)flyTime);
+					currentX = Mathf.Lerp(startX,messageX, (Time.time - startTime) / flyTime);
+					currentAlpha = Mathf.Lerp(-2.0f,1.0f, (Time.time - startTime) / flyTime);
 				}
 				
 				if (Time.time > startTime + flyTime + showTime)
 				{
-					currentX = Mathf.Lerp(messageX, finishX, (float)(Time.time - startTime -flyTime -showTime) / (float)flyTime);
-					currentAlpha = Mathf.Lerp(1.0f,-2.0f, (float)(Time.time - startTime -flyTime -showTime) / (float)flyTime);
+					currentX = Mathf.Lerp(messageX, finishX, (Time.time - startTime -flyTime -showTime) / flyTime);
+					currentAlpha = Mathf.Lerp(1.0f,-2.0f, (Time.time - startTime -flyTime -showTime) / flyTime);
 				}
 				
 				transform.position = new Vector3(currentX,transform.position.y, transform.position.z);

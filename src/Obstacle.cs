@@ -195,7 +195,6 @@ public class Obstacle : MonoBehaviour
     }
     public void InitObstacle(object initObject)
     {
-        var tr = transform;
         var sWidth = Stripe * PersonController.Instance.stripeWidth;
         var sHeight = (PersonController.Instance.IsWormHole && Type == ObstacleType.Alcohol ? 0 : Height) * Mathf.Abs(Height > 0 ? PersonController.Instance.movingUpAltitude : PersonController.Instance.movingDownAltitude); 
         float levelHeightPos;
@@ -205,10 +204,9 @@ public class Obstacle : MonoBehaviour
         }
         else
         {
-            var p = base.transform.parent.InverseTransformPoint(PersonController.Instance.StationaryPosition);
-            levelHeightPos = p.y;
+            levelHeightPos = transform.parent.InverseTransformPoint(PersonController.Instance.StationaryPosition).y;
         }
-        tr.localPosition = new Vector3(sWidth, sHeight + levelHeightPos, 0);
+        transform.localPosition = new Vector3(sWidth, sHeight + levelHeightPos, 0);
         transform.localRotation = Quaternion.identity;
         switch (Type)
         {

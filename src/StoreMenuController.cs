@@ -237,7 +237,7 @@ public class StoreMenuController : MonoBehaviour {
 
             if (!IsBought) AudioController.ButtonSound(Tools.ScaledRect(info.buyButtonRect.x, info.buyButtonRect.y + padding, info.buyButtonRect.width, info.buyButtonRect.height), "Buy", customGUIStyle);
 
-            if ((UnityEngine.Object) Icon != null) {
+            if (Icon != null) {
                 GUIStyle iconStyle = new GUIStyle();
                 iconStyle.normal.background = Icon;
                 AudioController.ButtonSound(Tools.ScaledRect(info.iconRect.x, info.iconRect.y + padding, info.iconRect.width, info.iconRect.height), string.Empty, iconStyle);
