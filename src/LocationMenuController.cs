@@ -29,7 +29,7 @@ public class LocationMenuController : MonoBehaviour
         this.currentLocation = 0;
         this.moving = false;
 		initialPosition = startPosition;
-        this.GetComponent<MenuScreen>().OnNonScrollViewGUI += new MenuScreen.MenuScreenEventHandler(this.DisplayLocations);
+        this.GetComponent<MenuScreen>().OnNonScrollViewGUI += this.DisplayLocations;
     }
 
     private void Update()
